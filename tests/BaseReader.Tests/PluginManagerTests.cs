@@ -8,6 +8,7 @@ using Xunit;
 
 namespace BaseReader.Tests
 {
+    [Collection("PluginManager")]
     public class PluginManagerTests
     {
         private class TestItem : IBaseReaderItem
