@@ -38,8 +38,11 @@ namespace BaseReader
             if (Properties.Settings.Default.OPENED_FILES == null) Properties.Settings.Default.OPENED_FILES = new System.Collections.Specialized.StringCollection();
 
             InitializeComponent();
+            Width = Properties.Settings.Default.MAINWINDOW_WIDTH;
+            Height = Properties.Settings.Default.MAINWINDOW_HEIGHT;
             UpdateHistory();
             RestoreOpenedFiles();
+            OpenFiles(Application.Current.Properties["Args"] as string[]);
 
             StatusDescription = String.Format("{0} plugin{1} loaded", Managers.PluginManager.Plugins.Count, Managers.PluginManager.Plugins.Count > 1 ? "s" : "");
         }
@@ -158,6 +161,12 @@ namespace BaseReader
             return -1;
         }
 
+        private BaseReaderPluginInterfaces.IBaseReaderItem GetSelectedReaderItem()
+        {
+            View.Controls.ClosableTabItem item = MainTabControl.SelectedItem as View.Controls.ClosableTabItem;
+            return item != null ? item.DataContext as BaseReaderPluginInterfaces.IBaseReaderItem : null;
+        }
+
         private void RestoreTabItem()
         {
             if (m_lastTabItemTarget != null)
@@ -271,7 +280,16 @@ namespace BaseReader
 
         private void MenuItem_FileInfo_Click(object sender, RoutedEventArgs e)
         {
-
+            BaseReaderPluginInterfaces.IBaseReaderItem readerItem = GetSelectedReaderItem();
+            if (readerItem != null)
+            {
+                FileInfo info = new FileInfo(readerItem.FilePath);
+                MessageBox.Show(this,
+                                String.Format("Path: {0}\r\nSize: {1} bytes\r\nCreated: {2}\r\nLast modified: {3}", info.FullName, info.Length, info.CreationTime, info.LastWriteTime),
+                                "File info",
+                                MessageBoxButton.OK,
+                                MessageBoxImage.Information);
+            }
         }
 
         private void MenuItem_HistoryOpen_Click(object sender, RoutedEventArgs e)
@@ -331,14 +349,10 @@ namespace BaseReader
 
         private void MenuItem_OpenContainingFolder_Click(object sender, RoutedEventArgs e)
         {
-            View.Controls.ClosableTabItem item = MainTabControl.SelectedItem as View.Controls.ClosableTabItem;
-            if (item != null)
+            BaseReaderPluginInterfaces.IBaseReaderItem readerItem = GetSelectedReaderItem();
+            if (readerItem != null)
             {
-                BaseReaderPluginInterfaces.IBaseReaderItem readerItem = item.DataContext as BaseReaderPluginInterfaces.IBaseReaderItem;
-                if (readerItem != null)
-                {
-                    Tools.ToolIO.OpenDirectoryAndSelectFile(readerItem.FilePath);
-                }
+                Tools.ToolIO.OpenDirectoryAndSelectFile(readerItem.FilePath);
             }
         }
 
@@ -405,6 +419,7 @@ namespace BaseReader
 
                 currentTabItem.Margin = new Thickness(4, 0, 0, 0);
                 m_lastTabItemTarget = currentTabItem;
+                e.Handled = true; // Window_DragOver would refuse the tab, and no Drop would follow
             }
             else RestoreTabItem();
 
