@@ -46,7 +46,7 @@ namespace BaseReader
 
                         foreach (Type type in assembly.GetExportedTypes())
                         {
-                            if (type is IBaseReaderPlugin || pluginInterface.IsAssignableFrom(type))
+                            if (pluginInterface.IsAssignableFrom(type))
                             {
                                 IBaseReaderPlugin plugin = assembly.CreateInstance(type.FullName) as IBaseReaderPlugin;
 
